@@ -38,6 +38,7 @@ namespace Ixtelin.Synapse.UI
         {
             RzLogger.WriteLogs("Synapse UI Plugin Constructor Loading Started");
             this.InitializeComponent();
+            SetLanguageDictionary();
             selectedTabIndexInitialized = false;
             isFirstRun = false;
             isBackForward = -1;
@@ -183,6 +184,8 @@ namespace Ixtelin.Synapse.UI
                 if (visibility == Visibility.Visible)
                     return;
             }
+            isMouseDown = false;
+            (sender as TabItem).IsSelected = true;
         }
 
         private void UpdatePluginHistory()
@@ -249,6 +252,12 @@ namespace Ixtelin.Synapse.UI
 
         private void updateTabStyle(TabItem ti, bool IsFirstTab)
         {
+            foreach (TabItem tab in tbPluginSubMenu.Items)
+            {
+                var label = (tab.Header as Grid).Children[0] as Label;
+                label.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString(tab == ti ? "#FFFFFF" : "#4CFFFFFF"));
+                label.Opacity = 1;
+            }
         }
         #endregion Selection Changed Event
 
@@ -308,7 +317,7 @@ namespace Ixtelin.Synapse.UI
                 return;
             }
             // The storyboard is found by convention as the element's name plus "Storyboard", e.g.
-            // tutorialAnimationStoryboard; without that resource nothing animates.
+            // tutorialAnimationStoryboard, held in this control's resources.
             BeginStoryboard key = (BeginStoryboard)this.TryFindResource(senderName + "Storyboard");
             if (key == null)
             {

@@ -33,9 +33,6 @@ namespace Ixtelin.Synapse.UI
 
         public override void OnPluginStop()
         {
-            // After stop the panel is gone, so GetUiContent returns null and GetDispatcher throws
-            // until a new instance is made.
-            _Panel = null;
             base.OnPluginStop();
         }
 
