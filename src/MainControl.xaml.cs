@@ -206,7 +206,7 @@ namespace Ixtelin.Synapse.UI
                         MenuItem = (from p in UtilityFunctions.pluginListDictionary where p.Value == 0 select p.Key).FirstOrDefault()
                     };
                     var subMenu = (((tbPluginSubMenu.SelectedItem as TabItem).Header as Grid)).Children[0] as Label;
-                    userHistory.SubMenuItem = subMenu.ToString();
+                    userHistory.SubMenuItem = subMenu.Content.ToString();
                     userHistory.SubMenuItemIndex = tbPluginSubMenu.SelectedIndex;
                     userHistory.IsCurrent = true;
                     // Cleared before tracking so the history treats this entry as a user visit
@@ -239,9 +239,9 @@ namespace Ixtelin.Synapse.UI
             var sender_label = (Label)sender;
             if (sender_label.Name.ToString() != selectedTabSubMenu.Name.ToString())
             {
-                // The sender's own name is looked up in the tab control's name scope, so only
-                // labels declared in this XAML are found.
-                Control previousSelectedTab = (Control)tbPluginSubMenu.FindName(sender_label.Name.ToString());
+                // The selected tab's label name is looked up in the tab control's name scope, so
+                // only labels declared in this XAML are found.
+                Control previousSelectedTab = (Control)tbPluginSubMenu.FindName(selectedTabSubMenu.Name.ToString());
                 if (previousSelectedTab != null)
                 {
                     previousSelectedTab.Opacity = 0.5;
