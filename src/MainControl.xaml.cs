@@ -239,9 +239,7 @@ namespace Ixtelin.Synapse.UI
             var sender_label = (Label)sender;
             if (sender_label.Name.ToString() != selectedTabSubMenu.Name.ToString())
             {
-                // The selected tab's label name is looked up in the tab control's name scope, so
-                // only labels declared in this XAML are found.
-                Control previousSelectedTab = (Control)tbPluginSubMenu.FindName(selectedTabSubMenu.Name.ToString());
+                Control previousSelectedTab = selectedTabSubMenu;
                 if (previousSelectedTab != null)
                 {
                     previousSelectedTab.Opacity = 0.5;
