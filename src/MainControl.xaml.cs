@@ -148,12 +148,10 @@ namespace Ixtelin.Synapse.UI
 
                         ContentControl pluginContentControl = (ContentControl)activeWindow.FindName("pluginContent");
 
-                        var marginMidContent = new Thickness(-20, 0, 0, 0);
-                        pluginContentControl.Margin = marginMidContent;
-                        var sel_item = selectedItem.Name as string;
+                        pluginContentControl.Margin = new Thickness(-20, 0, 0, 0);
                         // The shortcut panel is built anew on each visit to that tab, replacing
                         // any earlier instance.
-                        if (sel_item == "tabGlobalShortcut")
+                        if (selectedItem.Name == "tabGlobalShortcut")
                         {
                             var userPanel = new Ixtelin.Synapse3.GlobalShortcuts.GlobalShortcuts
                             {
@@ -169,7 +167,7 @@ namespace Ixtelin.Synapse.UI
                         {
                             // Throws if the history holds entries but none is marked current,
                             // since FirstOrDefault then yields null.
-                            this.tbPluginSubMenu.SelectedIndex = UserNavigationHistory.GetInstance().UserNavigation.Where(p => p.IsCurrent.Equals(true)).FirstOrDefault().SubMenuItemIndex;
+                            this.tbPluginSubMenu.SelectedIndex = UserNavigationHistory.GetInstance().UserNavigation.FirstOrDefault(p => p.IsCurrent).SubMenuItemIndex;
                         }
                     }
                 }
@@ -180,8 +178,7 @@ namespace Ixtelin.Synapse.UI
         {
             if (tutorialContainer != null)
             {
-                var visibility = tutorialContainer.Visibility;
-                if (visibility == Visibility.Visible)
+                if (tutorialContainer.Visibility == Visibility.Visible)
                     return;
             }
             isMouseDown = false;
@@ -205,7 +202,7 @@ namespace Ixtelin.Synapse.UI
                         DeviceName = (from p in UtilityFunctions.pluginListDictionary where p.Value == 0 select p.Key).FirstOrDefault(),
                         MenuItem = (from p in UtilityFunctions.pluginListDictionary where p.Value == 0 select p.Key).FirstOrDefault()
                     };
-                    var subMenu = (((tbPluginSubMenu.SelectedItem as TabItem).Header as Grid)).Children[0] as Label;
+                    var subMenu = ((tbPluginSubMenu.SelectedItem as TabItem).Header as Grid).Children[0] as Label;
                     userHistory.SubMenuItem = subMenu.Content.ToString();
                     userHistory.SubMenuItemIndex = tbPluginSubMenu.SelectedIndex;
                     userHistory.IsCurrent = true;
@@ -229,21 +226,16 @@ namespace Ixtelin.Synapse.UI
         {
             if (tutorialContainer != null)
             {
-                var visibility = tutorialContainer.Visibility;
-                if (visibility == Visibility.Visible)
+                if (tutorialContainer.Visibility == Visibility.Visible)
                     return;
             }
             isMouseDown = true;
             // Assumes each tab header is a Grid whose first child is the Label that names the tab.
-            var selectedTabSubMenu = (((tbPluginSubMenu.SelectedItem as TabItem).Header as Grid)).Children[0] as Label;
+            var selectedTabSubMenu = ((tbPluginSubMenu.SelectedItem as TabItem).Header as Grid).Children[0] as Label;
             var sender_label = (Label)sender;
-            if (sender_label.Name.ToString() != selectedTabSubMenu.Name.ToString())
+            if (sender_label.Name != selectedTabSubMenu.Name)
             {
-                Control previousSelectedTab = selectedTabSubMenu;
-                if (previousSelectedTab != null)
-                {
-                    previousSelectedTab.Opacity = 0.5;
-                }
+                selectedTabSubMenu.Opacity = 0.5;
             }
                
         }
@@ -271,18 +263,14 @@ namespace Ixtelin.Synapse.UI
 
         private void TabItem_MouseLeave(object sender, MouseEventArgs e)
         {
-            var selectedTabSubMenu = (((tbPluginSubMenu.SelectedItem as TabItem).Header as Grid)).Children[0] as Label;
+            var selectedTabSubMenu = ((tbPluginSubMenu.SelectedItem as TabItem).Header as Grid).Children[0] as Label;
             var senderTabSubMenu = (Label)sender;
             // Tabs are matched by label text, so two tabs with the same caption would be treated
             // as both selected.
             if (senderTabSubMenu.Content.ToString() != selectedTabSubMenu.Content.ToString())
             {
-                Control unselectedTab = (Control)sender;
-                if (unselectedTab != null)
-                {
-                    unselectedTab.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#4CFFFFFF"));
-                    unselectedTab.Opacity = 1;
-                }
+                senderTabSubMenu.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#4CFFFFFF"));
+                senderTabSubMenu.Opacity = 1;
             }
         }
 
@@ -301,7 +289,7 @@ namespace Ixtelin.Synapse.UI
                     this.Resources.MergedDictionaries.Add(rd);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
