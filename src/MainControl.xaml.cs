@@ -232,8 +232,8 @@ namespace Ixtelin.Synapse.UI
             isMouseDown = true;
             // Assumes each tab header is a Grid whose first child is the Label that names the tab.
             var selectedTabSubMenu = ((tbPluginSubMenu.SelectedItem as TabItem).Header as Grid).Children[0] as Label;
-            var sender_label = (Label)sender;
-            if (sender_label.Name != selectedTabSubMenu.Name)
+            var senderLabel = (Label)sender;
+            if (senderLabel.Name != selectedTabSubMenu.Name)
             {
                 selectedTabSubMenu.Opacity = 0.5;
             }
@@ -304,8 +304,8 @@ namespace Ixtelin.Synapse.UI
             }
             // The storyboard is found by convention as the element's name plus "Storyboard", e.g.
             // tutorialAnimationStoryboard, held in this control's resources.
-            BeginStoryboard key = (BeginStoryboard)this.TryFindResource(senderName + "Storyboard");
-            if (key == null)
+            BeginStoryboard beginStoryboard = (BeginStoryboard)this.TryFindResource(senderName + "Storyboard");
+            if (beginStoryboard == null)
             {
                 return;
             }
@@ -313,10 +313,10 @@ namespace Ixtelin.Synapse.UI
             {
                 // Started as controllable so the Stop call below can halt it when the grid is
                 // hidden.
-                key.Storyboard.Begin(sender as FrameworkElement, true);
+                beginStoryboard.Storyboard.Begin(sender as FrameworkElement, true);
                 return;
             }
-            key.Storyboard.Stop(sender as FrameworkElement);
+            beginStoryboard.Storyboard.Stop(sender as FrameworkElement);
         }
     }
 }
